@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class DontDestroyObjectOnLoad : MonoBehaviour {
+	public GameObject TopGames,BannerBase;
+
+	static GameObject topgames,bannerbase;
+	void Awake () 
+	{
+		// The flag is consumed, so only the first instance after it is set survives, and later
+		// instances destroy themselves.
+		if(WatchVideo.ForMainMenuAdsData)
+		{
+			WatchVideo.ForMainMenuAdsData = false;
+			
+		}else{
+			Destroy(this.gameObject);
+		}
+
+
+		if(BannerBase){
+			bannerbase=BannerBase;
+		}
+
+		if (TopGames) {
+			topgames=TopGames;
+		}
+		// The static fields are still assigned even on an instance that is being destroyed.
+		DontDestroyOnLoad (this.gameObject);
+	}
+
+
+	public static void DestroyBannerBase()
+	{
+		bannerbase.SetActive (false);
+	}
+
+	public static void DestroyTopGames()
+	{
+		topgames.SetActive (false);
+	}
+}
