@@ -14,12 +14,11 @@ public class ActiveItems : MonoBehaviour
     {
         AnswerChecker.ActiveItemRef = this;
         Ans = 0;
+        currentobj = 0;
         ObjectTOActive();
         // The round ends when currentobj reaches this count; EndAfter 0 never matches because
         // currentobj is at least 1 after a pick.
         lastChecker = EndAfter;
-        // Reset after ObjectTOActive, so its increment from the first pick is discarded here.
-        currentobj = 0;
 	}
 
     public void ObjectTOActive()

@@ -16,10 +16,9 @@ public class LipsChanger : MonoBehaviour
 	
 	 public IEnumerator Expression(LipAnim lipAnim, float animtime)
      {
+        yield return new WaitForSeconds(animtime);
         // The enum value indexes lips, so lips must be in the same order as LipAnim.
         lipExpression.GetComponent<SpriteRenderer>().sprite = lips[(int)lipAnim];
-        // The wait has no effect after the sprite change, so the sprite is not reset.
-        yield return new WaitForSeconds(animtime);
      }
 
     public void ChangeExpression(LipAnim lipAnim, float animtime)

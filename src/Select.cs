@@ -1,0 +1,6 @@
+public enum Select
+{
+	mainmenu,
+	selection,
+	gameplay
+}

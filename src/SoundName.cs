@@ -1,0 +1,10 @@
+public enum SoundName
+{
+	btnpress,
+	dragdrop,
+	wrong,
+	logo,
+	mainmenu,
+	selection,
+	gameplay
+}
