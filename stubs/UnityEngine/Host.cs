@@ -29,6 +29,8 @@ namespace UnityEngine
 		internal static readonly List<Routine> routines = new List<Routine>();
 		internal static readonly List<Later> invokes = new List<Later>();
 		internal static readonly List<GameObject> doomed = new List<GameObject>();
+		// Frame times are multiples of Time.deltaTime; this absorbs their rounding.
+		const float Slack = 0.001f;
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 		static int frame;
 		internal static int? sceneToLoad;
@@ -73,7 +75,7 @@ namespace UnityEngine
 				b.Call("Start");
 			}
 			Triggers();
-			foreach (var later in invokes.Where(l => l.at <= Time.time).ToList())
+			foreach (var later in invokes.Where(l => l.at <= Time.time + Slack).ToList())
 			{
 				if (!later.owner || later.rate <= 0)
 					invokes.Remove(later);
@@ -83,7 +85,7 @@ namespace UnityEngine
 			}
 			foreach (var b in live.Where(b => b.started && b.enabled && b.gameObject.activeInHierarchy))
 				b.Call("Update");
-			foreach (var r in routines.Where(r => r.body.Current is WaitForSeconds ? r.at <= Time.time : r.frame < frame).ToList())
+			foreach (var r in routines.Where(r => r.body.Current is WaitForSeconds ? r.at <= Time.time + Slack : r.frame < frame).ToList())
 			{
 				if (routines.Contains(r))
 					Step(r);
