@@ -24,11 +24,6 @@ namespace UnityEngine
 		{
 			return new Vector2(v.x, v.y);
 		}
-
-		public override string ToString()
-		{
-			return $"({x:0.0}, {y:0.0})";
-		}
 	}
 
 	public struct Vector3
