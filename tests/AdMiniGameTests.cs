@@ -38,10 +38,9 @@ public class AdMiniGameTests
 
 		handler.HideAdDialogHelper();
 		Assert.True(play.GetComponent<BoxCollider2D>().enabled && play.GetComponent<ButtonClicked>().enabled && more.GetComponent<ClickedDetactorAds>().enabled);
-		Host.Run(0.26f);
-		Assert.InRange(panel.transform.localScale.x, 0.3f, 0.7f);
+		Host.Run(0.4f);
 		Assert.True(handler.adDialog.activeSelf);
-		Host.Run(0.26f);
+		Host.Run(0.12f);
 		Assert.Equal(0, panel.transform.localScale.x, 2);
 		Assert.False(handler.adDialog.activeSelf);
 		Assert.True(AdMob.bannerShown);

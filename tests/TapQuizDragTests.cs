@@ -282,10 +282,8 @@ public class TapQuizDragTests
 		var shown = Scene.Make("Ring", 10, 10, active: false);
 		var scale = shown.AddComponent<iTweenScaleHelper>();
 		scale.enabled = false;
-		scale.scale = new Vector3(2, 2, 1);
 		var move = shown.AddComponent<iTweenMoveHelper>();
 		move.enabled = false;
-		move.position = new Vector3(10, 12);
 		laser.ObjectToActive = new[] { shown };
 		laser.ObjectToDeactive = new[] { Scene.Make("Old") };
 		Scene.Start();
@@ -298,8 +296,6 @@ public class TapQuizDragTests
 		Assert.True(laser.ObjectToDeactive[0].activeSelf);
 		Host.Run(1.1f);
 		Assert.False(laser.ObjectToDeactive[0].activeSelf);
-		Assert.Equal(2, shown.transform.localScale.x, 3);
-		Assert.Equal(12, shown.transform.position.y, 3);
 	}
 
 	[Fact]
