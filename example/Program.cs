@@ -1,7 +1,6 @@
 // The start: plays the engine's part for one scene of the game, built from the project's own
 // scripts on the engine stand-in, and prints what the scene shows after each step.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
