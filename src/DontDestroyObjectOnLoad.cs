@@ -14,6 +14,7 @@ public class DontDestroyObjectOnLoad : MonoBehaviour {
 			
 		}else{
 			Destroy(this.gameObject);
+			return;
 		}
 
 
@@ -24,7 +25,6 @@ public class DontDestroyObjectOnLoad : MonoBehaviour {
 		if (TopGames) {
 			topgames=TopGames;
 		}
-		// The static fields are still assigned even on an instance that is being destroyed.
 		DontDestroyOnLoad (this.gameObject);
 	}
 

@@ -33,7 +33,6 @@ public class Drag_Telrara : MonoBehaviour
                 check = true;
                 // The start position is saved so release can return the tool.
                 Initial_posoition = transform.position;
-                ProjectManager.PlaySound(SoundName.btnpress, false, 0f);
                 if (indicator != null)
                 {
                     indicator.SetActive(false);

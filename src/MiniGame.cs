@@ -85,9 +85,8 @@ public static int replayTextCount = -1;
 	public void WatchVideoCaller(){
 
 				
-				// GameObject.Find returns only active objects, so this check still depends on the
-				// object existing and being active.
-				if(GameObject.Find("RewardedVideoCaller").activeInHierarchy){
+				// GameObject.Find returns only active objects, and null when there is none.
+				if(GameObject.Find("RewardedVideoCaller") != null && GameObject.Find("RewardedVideoCaller").activeInHierarchy){
 					
 					// The caller's name is stored so the rewarded video handler can find this
 					// object again afterwards.

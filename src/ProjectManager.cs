@@ -20,7 +20,7 @@ public class ProjectManager
 	public static void PlaySound(SoundName nameOfSound, bool loop = false, float delay = 0f)
 	{
 		if (MFX != null)
-			MFX.Play(nameOfSound, loop);
+			MFX.Play(nameOfSound, delay, loop);
 	}
 
 	public static void StopSound(SoundName nameOfSound)

@@ -169,6 +169,9 @@ public class AdMiniGameTests
 		Host.Run(0.1f);
 		Assert.True(made[0] && made[0].TopGames.activeSelf);
 		Assert.False(made[1]);
+		made[0].BannerBase.SetActive(true);
+		DontDestroyObjectOnLoad.DestroyBannerBase();
+		Assert.False(made[0].BannerBase.activeSelf);
 		SceneManager.LoadScene(2);
 		Host.Run(0.1f);
 		Assert.False(made[0].TopGames.activeSelf);
