@@ -17,7 +17,7 @@ public class LaserCollision : MonoBehaviour {
     /// Static, so hits on every LaserCollision add to one shared count.
     /// </summary>
     static int colNo = 0;
-    GameObject cold;
+    GameObject hitObject;
     
 	// Use this for initialization
 	void Start () {
@@ -43,9 +43,9 @@ public class LaserCollision : MonoBehaviour {
                 if (AnimatorOnOff)
                 {
                     AnimatorOnOff.SetActive(true);
-                    cold = col.gameObject;
+                    hitObject = col.gameObject;
                     // The hitting collider stays disabled until AnimOnOff, so it cannot add
-                    // another hit during the animation; cold remembers only the latest one.
+                    // another hit during the animation; hitObject remembers only the latest one.
                     col.GetComponent<BoxCollider2D>().enabled = false;
                     AnimatorOnOff.GetComponent<Animator>().enabled = true;
                     Invoke("AnimOnOff", _delay);
@@ -80,7 +80,7 @@ public class LaserCollision : MonoBehaviour {
 
     void AnimOnOff()
     {
-        cold.GetComponent<BoxCollider2D>().enabled = true;
+        hitObject.GetComponent<BoxCollider2D>().enabled = true;
         AnimatorOnOff.GetComponent<Animator>().enabled = false;
     }
 
