@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Drag_Telrara : MonoBehaviour
 {
-    Vector3 Initial_posoition;
+    Vector3 initialPosition;
     Vector2 offset;
     public float moveAway;
     public bool check = false;
@@ -32,7 +32,7 @@ public class Drag_Telrara : MonoBehaviour
                 offset = new Vector2(this.gameObject.transform.position.x - Utility.getPositionVector2().x,this.gameObject.transform.position.y + moveAway - Utility.getPositionVector2().y);
                 check = true;
                 // The start position is saved so release can return the tool.
-                Initial_posoition = transform.position;
+                initialPosition = transform.position;
                 if (indicator != null)
                 {
                     indicator.SetActive(false);
@@ -61,7 +61,7 @@ public class Drag_Telrara : MonoBehaviour
         if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended && check)
         {
             check = false;
-            transform.position = Initial_posoition;
+            transform.position = initialPosition;
             if (spriteToChange.Length != 0)
             {
                 GetComponent<SpriteRenderer>().sprite = spriteToChange[0];

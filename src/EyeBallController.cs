@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EyeBallController : MonoBehaviour
 {
-    Vector3 Initial_posoition;
+    Vector3 initialPosition;
     public float xmin, xmax, ymax, ymin;
     bool check = false;
 
@@ -10,7 +10,7 @@ public class EyeBallController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Initial_posoition = transform.position;
+        initialPosition = transform.position;
     }
 
     // Update is called once per frame
@@ -29,7 +29,7 @@ public class EyeBallController : MonoBehaviour
         {
             {
                 // Goes back to the position recorded at Start.
-                transform.position = Initial_posoition;
+                transform.position = initialPosition;
             }
         }
     }
